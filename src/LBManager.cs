@@ -117,7 +117,7 @@ public class LBManager : MonoBehaviour
     public ulong Req_Get_BestScore()
     {
         ulong HighScore = 0;
-        Convert.ToInt64(LoadHighScore());
+        HighScore = (ulong)Convert.ToInt64(LoadHighScore());
 
         Debug.Log("=================[Mouse]Best Score is : " + HighScore);
         return HighScore;

@@ -26,6 +26,11 @@ public class MainManager : MonoBehaviour
         Initialize();
     }
 
+    void Update()
+    {
+        Check_Landscape();
+    }
+
     /// <summary>
     /// DataManager runs first because SoundManager.Initialize reads DataManager.m_bMusicOn. The
     /// strings are set before the GUI initialises.

@@ -30,26 +30,34 @@ namespace UnityEngine
 		/// </summary>
 		public static List<string> m_lstReports = new List<string>();
 
+		static List<(FieldInfo, object)> m_lstFirstValues;
+
 		/// <summary>
 		/// A new run of the game: every static field of these assemblies and of the stand-ins goes
-		/// back to its first value, and the scene is empty.
+		/// back to the value it had at the first reset, and the scene is empty.
 		/// </summary>
 		public static void Reset(params Assembly[] arrGame)
 		{
-			foreach (Assembly a in arrGame.Append(typeof(Engine).Assembly))
+			if (m_lstFirstValues == null)
 			{
-				foreach (Type t in a.GetTypes().Where(t => !t.ContainsGenericParameters))
-				{
-					foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-					{
-						if (!f.IsLiteral && !f.IsInitOnly)
-						{
-							f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
-						}
-					}
-					t.TypeInitializer?.Invoke(null, null);
-				}
+				m_lstFirstValues = arrGame.Append(typeof(Engine).Assembly)
+					.SelectMany(a => a.GetTypes())
+					.Where(t => !t.ContainsGenericParameters && t != typeof(Engine))
+					.SelectMany(t => t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+					.Where(f => !f.IsLiteral && !f.IsInitOnly)
+					.Select(f => (f, f.GetValue(null)))
+					.ToList();
 			}
+			foreach ((FieldInfo, object) first in m_lstFirstValues)
+			{
+				first.Item1.SetValue(null, first.Item2);
+			}
+			Physics2D.m_setIgnored = new HashSet<(int, int)>();
+			m_lstComponents = new List<Component>();
+			m_lstInvokes = new List<Invocation>();
+			m_lstDestroys = new List<(Object, double)>();
+			m_lstReports = new List<string>();
+			m_dTime = 0.0;
 		}
 
 		public static void Report(string strWhat)

@@ -193,6 +193,16 @@ namespace UnityEngine
 			}
 		}
 
+		public int childCount
+		{
+			get { return m_lstChildren.Count; }
+		}
+
+		public Transform GetChild(int index)
+		{
+			return m_lstChildren[index];
+		}
+
 		internal Vector3 ParentScale
 		{
 			get { return m_tParent is null ? new Vector3(1.0f, 1.0f, 1.0f) : m_tParent.lossyScale; }

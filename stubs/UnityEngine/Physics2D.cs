@@ -32,7 +32,7 @@ namespace UnityEngine
 
 	public static class Physics2D
 	{
-		static HashSet<(int, int)> m_setIgnored = new HashSet<(int, int)>();
+		internal static HashSet<(int, int)> m_setIgnored = new HashSet<(int, int)>();
 
 		public static void IgnoreLayerCollision(int layer1, int layer2)
 		{
