@@ -398,7 +398,7 @@ public class JobTests : GameTest
 	public void Test_Weekly_Chart_From_The_Portrait_Game_Over()
 	{
 		Prefs_Before_Start();
-		PlayerPrefsElite.SetFloatArray("WeekCalory", new float[] { 0, 200, 50, 0, 0, 0, 0 });
+		PlayerPrefsElite.SetFloatArray("WeekCalory", new float[] { 0, 160, 40, 0, 0, 0, 0 });
 		Start_Play();
 		m_cHost.Req_Screen(720, 1280);
 		Run_Into_Mud();
@@ -407,7 +407,7 @@ public class JobTests : GameTest
 
 		Assert.True(Shown("Graph_Por"));
 		Assert.Equal(new[] { 0.0f, 1.0f, 0.25f }, m_cScene.m_cGraphCtrl.m_slDay_Port.Take(3).Select(sl => sl.value));
-		Assert.Equal("200.0kcal", Text("DayKcal_Por_1"));
+		Assert.Equal("160.0kcal", Text("DayKcal_Por_1"));
 		Assert.Equal(DateTime.Now.AddDays(-1).ToString("MM.dd"), Text("DayDate_Por_1"));
 		Press("GraphClose");
 		Assert.False(Shown("Graph"));
