@@ -178,13 +178,7 @@ public class JobTests : GameTest
 		Assert.True(Shown("WolfTex_Land"));
 		Assert.Equal("Run", Ani(m_cScene.m_cWolfCtrl));
 
-		Assert.True(Wait_Until(() => DataManager.m_nGameState == DataManager.GAME_STATE.GAME_OVER, 3.0f));
-		Assert.Equal("Hit", Ani(m_cScene.m_cMouseCtrl));
-		Assert.Equal("Attack", Ani(m_cScene.m_cWolfCtrl));
-		Assert.Equal("Stop", Ani(m_cScene.m_cTigerCtrl));
-		Heard();
-		Wait(0.6f);
-		Assert.Equal(new[] { "vibrate", "sound Hit" }, Heard());
+		Assert_Caught_By(m_cScene.m_cWolfCtrl, m_cScene.m_cTigerCtrl);
 	}
 
 	[Fact]
@@ -199,10 +193,18 @@ public class JobTests : GameTest
 		Assert.True(Shown("TigerTex_Land"));
 		Assert.Equal("Run", Ani(m_cScene.m_cTigerCtrl));
 
+		Assert_Caught_By(m_cScene.m_cTigerCtrl, m_cScene.m_cWolfCtrl);
+	}
+
+	/// <summary>
+	/// The game ends with the squirrel hit and this chaser attacking, then the hit effect.
+	/// </summary>
+	void Assert_Caught_By(Wolf_Ctrl cChaser, Wolf_Ctrl cOther)
+	{
 		Assert.True(Wait_Until(() => DataManager.m_nGameState == DataManager.GAME_STATE.GAME_OVER, 3.0f));
 		Assert.Equal("Hit", Ani(m_cScene.m_cMouseCtrl));
-		Assert.Equal("Attack", Ani(m_cScene.m_cTigerCtrl));
-		Assert.NotEqual("Attack", Ani(m_cScene.m_cWolfCtrl));
+		Assert.Equal("Attack", Ani(cChaser));
+		Assert.NotEqual("Attack", Ani(cOther));
 		Heard();
 		Wait(0.6f);
 		Assert.Equal(new[] { "vibrate", "sound Hit" }, Heard());

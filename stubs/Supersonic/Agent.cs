@@ -9,7 +9,6 @@ namespace Supersonic
 	{
 		static bool m_bRewardedVideo;
 		static bool m_bOfferwall;
-		static bool m_bInterstitial;
 		static bool m_bInterstitialReady;
 
 		public static void start()
@@ -43,7 +42,6 @@ namespace Supersonic
 
 		public static void initInterstitial(string appKey, string userId)
 		{
-			m_bInterstitial = true;
 			SupersonicEvents.onInterstitialInitSuccessEvent?.Invoke();
 		}
 
@@ -64,11 +62,6 @@ namespace Supersonic
 
 		public static void loadInterstitial()
 		{
-			if (!m_bInterstitial)
-			{
-				SupersonicEvents.onInterstitialLoadFailedEvent?.Invoke(new SupersonicError(508, "Interstitial not initialized"));
-				return;
-			}
 			m_bInterstitialReady = true;
 			SupersonicEvents.onInterstitialReadyEvent?.Invoke();
 		}

@@ -83,13 +83,13 @@ namespace UnityEngine
 		{
 			Vector2 vForce = m_vForce;
 			m_vForce = new Vector2();
-			BoxCollider2D col = GetComponent<BoxCollider2D>();
 			if (m_bDestroyed || isKinematic || !gameObject.activeInHierarchy)
 			{
 				return;
 			}
 			velocity += new Vector2(0.0f, -9.81f * gravityScale * fDelta) + vForce * (0.02f / mass);
 			transform.position += (Vector3)(velocity * fDelta);
+			BoxCollider2D col = GetComponent<BoxCollider2D>();
 			if (col is null)
 			{
 				return;
