@@ -57,8 +57,11 @@ namespace UnityEngine
 		{
 			Vector2 vMin = new Vector2(Math.Min(pointA.x, pointB.x), Math.Min(pointA.y, pointB.y));
 			Vector2 vMax = new Vector2(Math.Max(pointA.x, pointB.x), Math.Max(pointA.y, pointB.y));
-			return Engine.Live<Collider2D>().FirstOrDefault(c => (layerMask & (1 << c.gameObject.layer)) != 0
-				&& c.bounds.min.x <= vMax.x && c.bounds.max.x >= vMin.x && c.bounds.min.y <= vMax.y && c.bounds.max.y >= vMin.y);
+			return Engine.Live<Collider2D>().FirstOrDefault(c =>
+			{
+				Bounds b = c.bounds;
+				return (layerMask & (1 << c.gameObject.layer)) != 0 && b.min.x <= vMax.x && b.max.x >= vMin.x && b.min.y <= vMax.y && b.max.y >= vMin.y;
+			});
 		}
 	}
 
