@@ -130,8 +130,8 @@ public static class DataManager
 		m_nLevel = 1;
 
 		m_nBestScore = Load_BestScore();
-		// When the stored flag is false, defaults are written. When it is true, music, sound and
-		// LEVEL_ACORN are read back from storage.
+		// When the stored flag is false, defaults are written. When it is true, music, sound,
+		// LEVEL_ACORN and the weight are read back from storage.
 		if(Load_IsFirst() == false)
 		{
 			m_bMusicOn = true;
@@ -150,6 +150,7 @@ public static class DataManager
 			m_bSoundOn = Load_Sound();
 
 			LEVEL_ACORN = Load_Balance();
+			ExerHeartData.Weight = Load_Weight();
 		}
 	}
 

@@ -131,6 +131,25 @@ public abstract class GameTest : IDisposable
 		Assert.Equal(3, DataManager.m_nNowScore);
 	}
 
+	/// <summary>
+	/// What the action writes to the log (standard error).
+	/// </summary>
+	protected static string Logged(Action actDo)
+	{
+		TextWriter twError = Console.Error;
+		StringWriter sw = new StringWriter();
+		Console.SetError(sw);
+		try
+		{
+			actDo();
+		}
+		finally
+		{
+			Console.SetError(twError);
+		}
+		return sw.ToString();
+	}
+
 	protected GroundCtrl Ground(int nIndex)
 	{
 		return m_cScene.m_cBackCtrl.m_objGrounds.transform.GetChild(nIndex).GetComponent<GroundCtrl>();

@@ -228,6 +228,20 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
+	public void Test_Game_Over_Interstitial_Starts_Anew()
+	{
+		Start_Play();
+		Take_Acorns();
+		Run_Into_Mud();
+		Wait(1.0f);
+		Assert.Contains("InterstitialShowSuccessEvent", Logged(() => m_cHost.Req_Send("ADManager", "Req_GameOver_AD", "1")));
+
+		Assert.Equal(DataManager.GAME_STATE.PLAY, DataManager.m_nGameState);
+		Assert.Equal("X 0", Text("Score_Land"));
+		Assert.Equal(new Vector3(-3.0f, -4.0f, 0.0f), m_cScene.m_cMouseCtrl.transform.position);
+	}
+
+	[Fact]
 	public void Test_Continue_After_The_Ad_Keeps_The_Score()
 	{
 		Start_Play();
@@ -345,6 +359,15 @@ public class JobTests : GameTest
 		Assert.Equal(70, PlayerPrefs.GetInt("m_dWeight"));
 		Assert.Equal(1, PlayerPrefs.GetInt("m_bIsFirst"));
 		Assert.True(m_cScene.m_dicButtons["Setup_Land"].Item1.isEnabled);
+
+		// A number too large for an int is logged, the saved weight stays, and the game goes on.
+		Press("Setup_Land");
+		Press("Weight");
+		m_cHost.Req_Type("WeightInput", "99999999999");
+		Assert.Contains("OverflowException", Logged(() => Press("WeightOK")));
+		Assert.Equal(70, PlayerPrefs.GetInt("m_dWeight"));
+		Press("Setup_Land");
+		Assert.True(Shown("SetupWnd"));
 	}
 
 	[Fact]
@@ -440,12 +463,7 @@ public class JobTests : GameTest
 	public void Test_Native_Message_Is_Logged()
 	{
 		Start();
-		TextWriter twError = Console.Error;
-		StringWriter sw = new StringWriter();
-		Console.SetError(sw);
-		m_cHost.Req_Send("InputManager", "InputValue", "hi");
-		Console.SetError(twError);
-		Assert.Contains("[Bluetooth]Unity Callback : hi", sw.ToString());
+		Assert.Contains("[Bluetooth]Unity Callback : hi", Logged(() => m_cHost.Req_Send("InputManager", "InputValue", "hi")));
 	}
 
 	[Fact]
@@ -477,6 +495,10 @@ public class JobTests : GameTest
 		Assert.Equal(3, DataManager.m_nBestScore);
 		Assert.Equal(6, DataManager.LEVEL_ACORN);
 		Press("Start");
+		m_cHost.Req_Send("ExerHeartManager", "ClickStart", null);
+		m_cHost.Req_Steps(400);
+		Wait(0.5f);
+		Assert.Equal((72 * 0.00069f * 400).ToString("0.0") + " kcal", Text("Kcal_Land"));
 		Press("Setup_Land");
 		Press("Weight");
 		Assert.Equal("72", m_cScene.m_dicInputs["WeightInput"].Item1.text);

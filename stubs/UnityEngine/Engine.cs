@@ -2,6 +2,7 @@
 // Instantiate. Not Unity's API: the host (example/) calls Reset and Step.
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Reflection;
 
@@ -98,7 +99,14 @@ namespace UnityEngine
 				}
 			}
 
-			actInput?.Invoke();
+			try
+			{
+				actInput?.Invoke();
+			}
+			catch (Exception e)
+			{
+				Log_Exception(e);
+			}
 
 			foreach (MonoBehaviour b in lstBehaviours.Where(b => b.m_bStarted))
 			{
@@ -144,8 +152,9 @@ namespace UnityEngine
 		}
 
 		/// <summary>
-		/// Calls a message by name, at any access level, as Unity does. An exception is logged and
-		/// the frame goes on.
+		/// Calls a message by name, at any access level, as Unity does. A text argument is converted
+		/// to the parameter's type. An exception, or an argument that does not fit, is logged and the
+		/// frame goes on.
 		/// </summary>
 		internal static bool Call(MonoBehaviour b, string strMethod, params object[] arrArgs)
 		{
@@ -160,13 +169,20 @@ namespace UnityEngine
 			}
 			try
 			{
-				m.Invoke(b, arrArgs);
+				ParameterInfo[] arrParams = m.GetParameters();
+				m.Invoke(b, arrArgs.Select((a, i) => a is string && arrParams[i].ParameterType != typeof(string)
+					? Convert.ChangeType(a, arrParams[i].ParameterType, CultureInfo.InvariantCulture) : a).ToArray());
 			}
-			catch (TargetInvocationException e)
+			catch (Exception e)
 			{
-				Debug.Log(e.InnerException);
+				Log_Exception(e);
 			}
 			return true;
+		}
+
+		static void Log_Exception(Exception e)
+		{
+			Debug.Log(e is TargetInvocationException ? e.InnerException : e);
 		}
 
 		/// <summary>
@@ -174,9 +190,14 @@ namespace UnityEngine
 		/// </summary>
 		public static void Send(GameObject go, string strMethod, params object[] arrArgs)
 		{
+			bool bReceived = false;
 			foreach (MonoBehaviour b in go.m_lstComponents.OfType<MonoBehaviour>().ToList())
 			{
-				Call(b, strMethod, arrArgs);
+				bReceived |= Call(b, strMethod, arrArgs);
+			}
+			if (!bReceived)
+			{
+				Debug.Log("SendMessage " + strMethod + " has no receiver!");
 			}
 		}
 
