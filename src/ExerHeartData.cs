@@ -45,23 +45,26 @@ public static class ExerHeartData
 	}
 
 	private static float[]	LoadWeekCalory()									{ return PlayerPrefsElite.GetFloatArray("WeekCalory"); }
-	private static void 	SaveWeekCalory()									{ PlayerPrefsElite.SetFloatArray("WeekCalory", m_flWeekCalory);	}
+	private static void 	SaveWeekCalory()									{ PlayerPrefsElite.SetFloatArray("WeekCalory", m_flWeekCalory); PlayerPrefsElite.SetInt("WeekCaloryDate", (int)m_stWeekCalory[0].m_dtDate.ToOADate());	}
 	
 	/* - 주간 칼로리 체크 */
 	private static void LoadCaloryData(WeekCaloryStruct[] stWeekCalory)
 	{		
 		m_flWeekCalory = LoadWeekCalory();
+		DateTime dtDate = DateTime.FromOADate(PlayerPrefsElite.GetInt("WeekCaloryDate"));
 			
-		// With no stored array, all seven days start at zero.
+		// With no stored array, all seven days start at zero, from today.
 		if(m_flWeekCalory.Length <= 0)
 		{
 			m_flWeekCalory = new float[GRAPH_DAY];
+			dtDate = System.DateTime.Now;
 		}
 		
 		for(int i = 0; i < GRAPH_DAY; i++)
 		{
-			// The dates are not stored. Each load labels slot i as today minus i days.
-			stWeekCalory[i].m_dtDate  = System.DateTime.Now.AddDays((i * -1));
+			// Only slot 0's date is stored, at each save. Each load labels slot i as that day minus
+			// i days.
+			stWeekCalory[i].m_dtDate  = dtDate.AddDays((i * -1));
 			stWeekCalory[i].m_flCalory = m_flWeekCalory[i]; 
 		}
 
@@ -81,6 +84,7 @@ public static class ExerHeartData
 
 			m_stWeekCalory[0].m_dtDate   = DateTime.Today;
 			m_stWeekCalory[0].m_flCalory = ThisGame_Cal;
+			Today_Cal = ThisGame_Cal;
 		}
 		else
 		{

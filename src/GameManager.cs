@@ -162,21 +162,24 @@ public class GameManager : MonoBehaviour
 						nTouchDownRight++;
 					}
 				}
-													
-				if(nTouchDownRight > 0)
-				{
-					m_cMouseCtrl.Req_Climb();
-				}
-				else if(nTouchDownCenter > 0)
-				{	
-					m_cMouseCtrl.Req_Jump();
-				}
-				else if(nTouchDownLeft > 0)
-				{
-					m_cBackCtrl.Req_Move();
-					m_cMouseCtrl.Req_Move();
-				}
+			}
+												
+			if(nTouchDownRight > 0)
+			{
+				m_cMouseCtrl.Req_Climb();
+			}
+			else if(nTouchDownCenter > 0)
+			{	
+				m_cMouseCtrl.Req_Jump();
+			}
+			else if(nTouchDownLeft > 0)
+			{
+				m_cBackCtrl.Req_Move();
+				m_cMouseCtrl.Req_Move();
+			}
 
+			if(Input.touches.Length > 0)
+			{
 				m_cMouseCtrl.Req_Down();
 			}
 		}

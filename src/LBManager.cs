@@ -88,10 +88,15 @@ public class LBManager : MonoBehaviour
         }
     }
 
+    /// <summary>
+    /// The local player's score from the last load that found it; null until one has.
+    /// </summary>
+    private static string _localScore = null;
+
     public static string LoadHighScore()
     {
-        string _localScore = null;
-        // LoadScores delivers its results through this callback rather than inline.
+        // LoadScores delivers its results through this callback rather than inline, so a call
+        // returns what the last delivered load found.
         Social.LoadScores(BOARD_ID, scores =>
         {
             if (scores.Length > 0)

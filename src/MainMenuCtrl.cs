@@ -77,11 +77,12 @@ public class MainMenuCtrl : MonoBehaviour
 
         m_cGameManager.Req_Activate_Game_By_MainMenu();
 
-        // Load_IsFirst is called for what it returns; when it is true, the flag in memory is
-        // cleared while the stored value is left alone.
-        if ( DataManager.Load_IsFirst() == true )
+        // The stored flag is false until the weight window's OK saves it, so the first launch
+        // asks for the weight; the flag in memory follows the stored one.
+        if ( DataManager.Load_IsFirst() == false )
         {
             DataManager.m_bIsFirst = false;
+            m_cWeightWndCtrl.Req_Activate_Ctrl();
         }
 
         gameObject.SetActive( true );

@@ -156,8 +156,9 @@ public class MouseCtrl : MonoBehaviour
 				m_cBackCtrl.Req_SetClimb(m_bClimb, fGap);
 
                 // Kinematic during the climb so gravity doesn't fight the position steps in
-                // Invoke_Climb.
+                // Invoke_Climb; a jump's speed is dropped so it doesn't carry past the climb.
                 m_rbMouse.isKinematic = true;
+                m_rbMouse.velocity = new Vector2(0f, 0f);
 
                 InvokeRepeating("Invoke_Climb", 0.2f, DataManager.INVOKE_FPS_60);
 

@@ -29,9 +29,24 @@ public abstract class GameTest : IDisposable
 
 	protected void Start_Play(int nSeed = 2)
 	{
-		Start(nSeed);
+		Start_Set_Up(nSeed);
 		Press("Start");
 		Heard();
+	}
+
+	/// <summary>
+	/// A start after the first launch, whose main menu asked for the weight (the default 65 is
+	/// entered), so that the frames before play, and the layout, are the seed's.
+	/// </summary>
+	protected void Start_Set_Up(int nSeed = 2)
+	{
+		Start(nSeed);
+		if (Shown("WeightWnd"))
+		{
+			m_cHost.Req_Type("WeightInput", "65");
+			Press("WeightOK");
+			Start(nSeed);
+		}
 	}
 
 	public void Dispose()
@@ -106,6 +121,15 @@ public abstract class GameTest : IDisposable
 	{
 		Engine.Reset(typeof(MainManager).Assembly);
 		PlayerPrefs.m_strPath = m_strPrefs;
+	}
+
+	/// <summary>
+	/// A stored week whose first day is nDaysAgo days before today.
+	/// </summary>
+	protected static void Prefs_Week(float[] arrCalory, int nDaysAgo)
+	{
+		PlayerPrefsElite.SetFloatArray("WeekCalory", arrCalory);
+		PlayerPrefsElite.SetInt("WeekCaloryDate", (int)DateTime.Today.AddDays(-nDaysAgo).ToOADate());
 	}
 
 	/// <summary>

@@ -52,7 +52,7 @@ public class JobTests : GameTest
 	[Fact]
 	public void Test_Start_Button_Starts_Play()
 	{
-		Start();
+		Start_Set_Up();
 		Heard();
 		Press("Start");
 
@@ -138,6 +138,15 @@ public class JobTests : GameTest
 		Assert.Equal(Scene.GROUND_Y + 0.5f, Mouse_Y(), 1);
 		Press("Climb_Land");
 		Assert.Equal("Climb", Ani(m_cScene.m_cMouseCtrl));
+
+		// A tree grabbed while rising in a jump: let go at the top, the squirrel falls.
+		Start_Play();
+		Tap_Band(1);
+		Wait(0.1f);
+		Tap_Band(2);
+		Assert.True(Wait_Until(() => Mouse_Y() >= DataManager.TREE_CLIMB_MAX, 3.0f));
+		Tap_Band(2);
+		Assert.False(Wait_Until(() => Mouse_Y() > DataManager.TREE_CLIMB_MAX + 0.1f, 1.0f));
 
 		Start_Play(1);
 		Tap_Band(2);
@@ -341,10 +350,10 @@ public class JobTests : GameTest
 	[Fact]
 	public void Test_Weight_Takes_Digits_Only_And_Saves()
 	{
-		Start_Play();
-		Press("Setup_Land");
-		Press("Weight");
+		// The first launch asks for the weight before the game can start.
+		Start();
 		Assert.True(Shown("WeightWnd"));
+		Assert.Contains("disabled", m_cHost.Req_Press("Start"));
 		Assert.Equal("0", m_cScene.m_dicInputs["WeightInput"].Item1.text);
 
 		Assert.Equal(string.Empty, m_cHost.Req_Type("WeightInput", "7a0"));
@@ -358,7 +367,7 @@ public class JobTests : GameTest
 		Assert.Equal(70, ExerHeartData.Weight);
 		Assert.Equal(70, PlayerPrefs.GetInt("m_dWeight"));
 		Assert.Equal(1, PlayerPrefs.GetInt("m_bIsFirst"));
-		Assert.True(m_cScene.m_dicButtons["Setup_Land"].Item1.isEnabled);
+		Press("Start");
 
 		// A number too large for an int is logged, the saved weight stays, and the game goes on.
 		Press("Setup_Land");
@@ -406,7 +415,8 @@ public class JobTests : GameTest
 	public void Test_Calories_From_The_Device_And_The_Week()
 	{
 		Prefs_Before_Start();
-		PlayerPrefsElite.SetFloatArray("WeekCalory", new float[] { 1.5f, 0, 0, 0, 0, 0, 0 });
+		// Played yesterday, so today's game begins a new day of the week.
+		Prefs_Week(new float[] { 1.5f, 0, 0, 0, 0, 0, 0 }, 1);
 		Start_Play();
 		m_cHost.Req_Send("ExerHeartManager", "ClickStart", null);
 		m_cHost.Req_Steps(20);
@@ -415,15 +425,14 @@ public class JobTests : GameTest
 		Assert.Equal(fCal.ToString("0.0") + " kcal", Text("Kcal_Land"));
 
 		Run_Into_Mud();
-		Assert.Equal(Math.Round(1.5f + fCal, 2), PlayerPrefsElite.GetFloatArray("WeekCalory")[0], 3);
-		Assert.Equal(Math.Round(1.5f + fCal, 2), ExerHeartData.m_stWeekCalory[0].m_flCalory, 3);
+		Assert.Equal(new[] { (float)Math.Round(fCal, 2), 1.5f, 0, 0, 0, 0, 0 }, PlayerPrefsElite.GetFloatArray("WeekCalory"));
 	}
 
 	[Fact]
 	public void Test_Weekly_Chart_From_The_Portrait_Game_Over()
 	{
 		Prefs_Before_Start();
-		PlayerPrefsElite.SetFloatArray("WeekCalory", new float[] { 0, 160, 40, 0, 0, 0, 0 });
+		Prefs_Week(new float[] { 0, 160, 40, 0, 0, 0, 0 }, 0);
 		Start_Play();
 		m_cHost.Req_Screen(720, 1280);
 		Run_Into_Mud();

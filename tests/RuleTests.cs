@@ -26,13 +26,17 @@ public class RuleTests : GameTest
 	public void Test_Week_Shifts_On_A_New_Day_Else_Today_Is_Replaced()
 	{
 		Prefs_Before_Start();
-		PlayerPrefsElite.SetFloatArray("WeekCalory", new float[] { 1, 2, 3, 4, 5, 6, 7 });
+		Prefs_Week(new float[] { 1, 2, 3, 4, 5, 6, 7 }, 1);
 		Start();
-		ExerHeartData.m_stWeekCalory[0].m_dtDate = DateTime.Now.AddDays(-1);
 		ExerHeartData.ThisGame_Cal = 9.0f;
 		ExerHeartData.saveTodayGameCalory();
 		Assert.Equal(new float[] { 9, 1, 2, 3, 4, 5, 6 }, PlayerPrefsElite.GetFloatArray("WeekCalory"));
 		Assert.Equal(DateTime.Today, ExerHeartData.m_stWeekCalory[0].m_dtDate);
+		// The next game of the new day adds to that day's total alone.
+		ExerHeartData.Cal = 2.0f;
+		ExerHeartData.SetDataFromGame();
+		ExerHeartData.saveTodayGameCalory();
+		Assert.Equal(new float[] { 11, 1, 2, 3, 4, 5, 6 }, PlayerPrefsElite.GetFloatArray("WeekCalory"));
 
 		ExerHeartData.Initialize();
 		ExerHeartData.Today_Cal = 4.567f;
@@ -57,7 +61,7 @@ public class RuleTests : GameTest
 	[Fact]
 	public void Test_Level_Floors_Of_Enemy_Timing_And_Ground_Size()
 	{
-		Start();
+		Start_Set_Up();
 		DataManager.m_nLevel = 30;
 		Press("Start");
 		// Up a tree, so that the wolf runs past and the tiger starts too.
@@ -86,9 +90,11 @@ public class RuleTests : GameTest
 		Assert.Equal("Stop", Ani(m_cScene.m_cMouseCtrl));
 		Press("PauseCancel");
 
-		// Under a tree: bottom and top at once climb.
+		// Under a tree: bottom and top at once climb, and do not run.
+		Heard();
 		m_cHost.Req_Tap(100, 100, 100, 600);
 		Assert.Equal("Climb", Ani(m_cScene.m_cMouseCtrl));
+		Assert.DoesNotContain("sound MouseRun", Heard());
 		Wait(2.5f);
 		Tap_Band(2);
 		Assert.True(Wait_Until(() => !m_cScene.m_cMouseCtrl.Req_IsClimb(), 2.0f));
