@@ -34,12 +34,13 @@ public class WeightWndCtrl : MonoBehaviour
         m_cMainMenuCtrl.Evt_Wnd_Activate();
         m_cGamePlayCtrl.Evt_Wnd_Activate();
 
-        // OK stays disabled until the loaded weight has been put in the input.
+        // OK stays disabled until the weight in use (the loaded one, or the default before any is
+        // saved) has been put in the input.
         m_btnOK.isEnabled = false;
 
         gameObject.SetActive( true );
 
-        m_TbWeight.text = DataManager.Load_Weight().ToString();
+        m_TbWeight.text = ExerHeartData.Weight.ToString();
         if ( m_TbWeight.text.Length >= 1 )
         {
             m_btnOK.isEnabled = true;

@@ -35,15 +35,14 @@ public abstract class GameTest : IDisposable
 	}
 
 	/// <summary>
-	/// A start after the first launch, whose main menu asked for the weight (the default 65 is
-	/// entered), so that the frames before play, and the layout, are the seed's.
+	/// A start after the first launch, whose main menu asked for the weight (the shown default 65
+	/// is confirmed), so that the frames before play, and the layout, are the seed's.
 	/// </summary>
 	protected void Start_Set_Up(int nSeed = 2)
 	{
 		Start(nSeed);
 		if (Shown("WeightWnd"))
 		{
-			m_cHost.Req_Type("WeightInput", "65");
 			Press("WeightOK");
 			Start(nSeed);
 		}

@@ -354,7 +354,7 @@ public class JobTests : GameTest
 		Start();
 		Assert.True(Shown("WeightWnd"));
 		Assert.Contains("disabled", m_cHost.Req_Press("Start"));
-		Assert.Equal("0", m_cScene.m_dicInputs["WeightInput"].Item1.text);
+		Assert.Equal("65", m_cScene.m_dicInputs["WeightInput"].Item1.text);
 
 		Assert.Equal(string.Empty, m_cHost.Req_Type("WeightInput", "7a0"));
 		Assert.Equal("70", m_cScene.m_dicInputs["WeightInput"].Item1.text);
