@@ -191,7 +191,7 @@ public class BackCtrl : MonoBehaviour {
 		// The template is switched on only while it is cloned and then switched off again, so
 		// clones start active while the template stays hidden.
 		m_cGroundCtrl.gameObject.SetActive(true);
-		GroundCtrl cGround = Instantiate(m_cGroundCtrl) as GroundCtrl;
+		GroundCtrl cGround = Instantiate(m_cGroundCtrl);
 
 		cGround.Initialize(bFirst);
 		cGround.transform.parent = m_objGrounds.transform;

@@ -43,7 +43,7 @@ public class EffectCtrl : MonoBehaviour
     // 뛰기 이팩트 생성
     public void Req_Create_RunEffect ()
     {
-        GameObject obj = ( GameObject )Instantiate( m_objRunEffect );
+        GameObject obj = Instantiate( m_objRunEffect );
         // Every effect template must carry an Effect_Destroyer; a template without one throws here
         // before the clone is activated.
         obj.GetComponent<Effect_Destroyer>().Initialize();
@@ -64,7 +64,7 @@ public class EffectCtrl : MonoBehaviour
             Handheld.Vibrate();
         }
 
-        GameObject obj = ( GameObject )Instantiate( m_objJumpEffect );
+        GameObject obj = Instantiate( m_objJumpEffect );
         obj.GetComponent<Effect_Destroyer>().Initialize();
         obj.SetActive( true );
 
@@ -77,7 +77,7 @@ public class EffectCtrl : MonoBehaviour
     // 나무 오르니기 이팩트 생성
     public void Req_Create_TreeEffect ( float Pos_Y )
     {
-        GameObject obj = ( GameObject )Instantiate( m_objTreeEffect );
+        GameObject obj = Instantiate( m_objTreeEffect );
         obj.GetComponent<Effect_Destroyer>().Initialize();
         obj.SetActive( true );
 
@@ -96,7 +96,7 @@ public class EffectCtrl : MonoBehaviour
     // 땅속으로 들어가기 이팩트 생성
     public void Req_Create_AcornEffect ( Vector3 Pos )
     {
-        GameObject obj = ( GameObject )Instantiate( m_objAcornEffect );
+        GameObject obj = Instantiate( m_objAcornEffect );
         obj.GetComponent<Effect_Destroyer>().Initialize();
         obj.SetActive( true );
 
@@ -119,7 +119,7 @@ public class EffectCtrl : MonoBehaviour
             Handheld.Vibrate();
         }
 
-        GameObject obj = ( GameObject )Instantiate( m_objHitEffect );
+        GameObject obj = Instantiate( m_objHitEffect );
         obj.GetComponent<Effect_Destroyer>().Initialize();
         obj.SetActive( true );
 
@@ -132,7 +132,7 @@ public class EffectCtrl : MonoBehaviour
     // 계곡 이팩트 생성
     public void Req_Create_MudEffect ( float Pos_X )
     {
-        GameObject obj = ( GameObject )Instantiate( m_objMudEffect );
+        GameObject obj = Instantiate( m_objMudEffect );
         obj.GetComponent<Effect_Destroyer>().Initialize();
         obj.SetActive( true );
 
