@@ -135,8 +135,7 @@ public class ADManager : MonoBehaviour {
       SupersonicConfig.Instance.setClientSideCallbacks(true);
 
       // get adId UnsupportedException is expected if Plugins/Android does not exist      
-      string adId = "";
-      adId = Supersonic.Agent.getAdvertiserId();
+      Supersonic.Agent.getAdvertiserId();
 
       Supersonic.Agent.validateIntegration();
       // init RewardedVideo

@@ -153,8 +153,7 @@ public class BackCtrl : MonoBehaviour {
 			// Keeps appending while the last right edge is at or left of two screen widths, so the
 			// list is never empty here.
 			if (m_lstGrounds[m_lstGrounds.Count - 1].Req_GetGroundInfo().Right <= vDirectionToWorld.x) {
-				float fNextMinusX = m_lstGrounds[m_lstGrounds.Count - 1].Req_GetGroundInfo().Right;
-				float fNextX = fNextMinusX;
+				float fNextX = m_lstGrounds[m_lstGrounds.Count - 1].Req_GetGroundInfo().Right;
 
 				if(m_lstGrounds.Count == 1) {
 					// The gap after the first ground is a fifth of its width. Later gaps are

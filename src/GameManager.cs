@@ -147,8 +147,6 @@ public class GameManager : MonoBehaviour
 			{
 				if(touch.phase == TouchPhase.Began)
 				{
-					float fVal = touch.position.y;
-					
 					if(touch.position.y < fHeight)
 					{
 						nTouchDownLeft++;

@@ -309,7 +309,7 @@ public class GroundCtrl : MonoBehaviour
 				temp_vecPos.y = DataManager.ACORN_BOTTOM;
 			} else
 			{
-				temp_vecPos.y = DataManager.ACORN_TOP; ;
+				temp_vecPos.y = DataManager.ACORN_TOP;
 			}
 
 			temp_Acorn.transform.localPosition = temp_vecPos;

@@ -121,8 +121,7 @@ public class LBManager : MonoBehaviour
 
     public ulong Req_Get_BestScore()
     {
-        ulong HighScore = 0;
-        HighScore = (ulong)Convert.ToInt64(LoadHighScore());
+        ulong HighScore = (ulong)Convert.ToInt64(LoadHighScore());
 
         Debug.Log("=================[Mouse]Best Score is : " + HighScore);
         return HighScore;

@@ -267,7 +267,6 @@ public class MouseCtrl : MonoBehaviour
     // 나무 체크
     public GameObject Check_Tree()
 	{
-		Vector2 temp_Overlap = m_rbMouse.transform.position;
 		Collider2D col = Physics2D.OverlapArea(m_colMouse.bounds.min, m_colMouse.bounds.max,  1 << (DataManager.LAYER_NUM_TREE));
 
 		if (col != null)
@@ -283,7 +282,6 @@ public class MouseCtrl : MonoBehaviour
 
     public void Check_Acorn()
     {
-		Vector2 temp_Overlap = m_rbMouse.transform.position;
 		Collider2D col = Physics2D.OverlapArea(m_colMouse.bounds.min, m_colMouse.bounds.max, 1 << (DataManager.LAYER_NUM_GROUND_OBJECTS));
 
 		if (col != null)
@@ -488,11 +486,9 @@ public class MouseCtrl : MonoBehaviour
 
     private float Get_Ani_Speed()
     {
-        float temp_Speed = 0f;
-
         // Run animation speed scales with scroll speed relative to MOVE_SPEED_MIN, clamped to 1–2.
         // Example: total speed at 1.5× the minimum plays at 1.5×.
-        temp_Speed = m_cBackCtrl.Req_Get_Speed_Total() / (DataManager.MOVE_SPEED_MIN);
+        float temp_Speed = m_cBackCtrl.Req_Get_Speed_Total() / (DataManager.MOVE_SPEED_MIN);
 
         if (temp_Speed < 1f)
         {
