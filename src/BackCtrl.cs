@@ -223,7 +223,7 @@ public class BackCtrl : MonoBehaviour {
 	#region Move
 	private void Invoke_Move()
 	{
-		float nTotal = 0.0f;
+		float fTotal = 0.0f;
 		// While jumping or in the main menu, speed is held at the minimum and friction is skipped.
 		if(m_bJump || DataManager.m_nGameState == DataManager.GAME_STATE.MAIN_MENU) {
 			m_fSpeed = DataManager.MOVE_SPEED_MIN;
@@ -241,29 +241,29 @@ public class BackCtrl : MonoBehaviour {
 			m_fSpeed = 0.0f;
 			m_fAccer = 0.0f;
 		}else {
-            nTotal = m_fSpeed + m_fAccer;
-            m_lbSpeed.text = "Speed: " + nTotal;
+            fTotal = m_fSpeed + m_fAccer;
+            m_lbSpeed.text = "Speed: " + fTotal;
 
-			if(nTotal >= DataManager.MOVE_SPEED_MAX) {
-				nTotal = DataManager.MOVE_SPEED_MAX;
+			if(fTotal >= DataManager.MOVE_SPEED_MAX) {
+				fTotal = DataManager.MOVE_SPEED_MAX;
 				// At the cap, acceleration is pinned so that min + accer = max. For example, min
 				// 0.1 and max 0.3 give accer 0.2.
 				m_fAccer = DataManager.MOVE_SPEED_MAX - DataManager.MOVE_SPEED_MIN;
 			}
 
 			Vector3 vPos = this.gameObject.transform.position;
-			vPos.x -= nTotal;
+			vPos.x -= fTotal;
 			this.gameObject.transform.position = vPos;
 
 			Destroy_GroundList();
 			Create_GroundList();
 
-			m_cEffectCtrl.Req_Move_Effect(nTotal);
-			m_cMudCtrl.Req_Move_Mud(nTotal);
+			m_cEffectCtrl.Req_Move_Effect(fTotal);
+			m_cMudCtrl.Req_Move_Mud(fTotal);
 		}
 
 		// Clouds move even when stopped, with a total of 0, so only their wind drift remains.
-		m_cCloudCtrl.Req_Move_Cloud(nTotal);		
+		m_cCloudCtrl.Req_Move_Cloud(fTotal);		
 	}
 	#endregion
 }
